@@ -1,5 +1,4 @@
-// A plain stand-in for the Chartboost SDK (ChartboostSDK), not the SDK: no ads are served; each ad
-// shown prints one line. Its state is in static fields that a test can reset.
+// A plain stand-in for the Chartboost SDK (ChartboostSDK), not the SDK: it serves no ads.
 using System;
 using System.Collections.Generic;
 
@@ -22,7 +21,6 @@ namespace ChartboostSDK {
 		public static HashSet<CBLocation> interstitials = new HashSet<CBLocation>();
 		public static HashSet<CBLocation> rewardedVideos = new HashSet<CBLocation>();
 		public static Action<CBLocation, int> didCompleteRewardedVideo;
-		// The reward a completed video grants, as set for the app.
 		public static int reward = 1;
 
 		public static void cacheInterstitial (CBLocation location) {

@@ -1,5 +1,4 @@
-// A plain stand-in for Google Mobile Ads (GoogleMobileAds.Api), not the SDK: no ads are served;
-// each banner call and each interstitial shown prints one line naming the ad unit.
+// A plain stand-in for Google Mobile Ads (GoogleMobileAds.Api), not the SDK: it serves no ads.
 using System;
 
 namespace GoogleMobileAds.Api {

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity Ads API (UnityEngine.Advertisements), not the API: no ads are
-// served; each ad shown prints one line. Its state is in static fields that a test can set.
+// A plain stand-in for the Unity Ads API (UnityEngine.Advertisements), not the API: it serves no ads.
 using System;
 
 namespace UnityEngine.Advertisements {

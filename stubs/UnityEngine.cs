@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine's API (UnityEngine, with UnityEngine.UI), not the API:
-// only what this game's scripts and their host (example, tests) call, so that they build and run.
+// A plain stand-in for the Unity engine's API (UnityEngine, UnityEngine.UI), not the API.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -83,12 +82,6 @@ namespace UnityEngine {
 
 	public struct Vector3 {
 		public float x, y, z;
-
-		public Vector3 (float x, float y, float z) {
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
 
 		public override string ToString () {
 			return "(" + x + ", " + y + ", " + z + ")";

@@ -22,7 +22,7 @@ public class PlayerSpawnPointTests {
 	GameObject Awake (GameObject chosen, GameObject defaultPrefab) {
 		GlobalGameData.Player1Prefab = chosen;
 		GameObject spawnObject = new GameObject ("SpawnPoint");
-		spawnObject.transform.position = new Vector3 (3, 0, -2);
+		spawnObject.transform.position = new Vector3 { x = 3, z = -2 };
 		PlayerSpawnPoint spawnPoint = spawnObject.AddComponent<PlayerSpawnPoint>();
 		spawnPoint.defaultPlayerPrefab = defaultPrefab;
 		spawnPoint.Env = env;
