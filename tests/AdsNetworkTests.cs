@@ -18,7 +18,6 @@ public class AdsNetworkTests {
 		Console.SetOut (output);
 		Application.platform = RuntimePlatform.Android;
 		PlayerPrefs.SetString ("RemoveAds", "");
-		Advertisement.isSupported = true;
 		Advertisement.isInitialized = false;
 		Advertisement.result = ShowResult.Finished;
 		Chartboost.interstitials.Clear ();
