@@ -17,13 +17,14 @@ namespace UnityEngine {
 			return o != null;
 		}
 
-		// Copies a GameObject's name and position; the newest live object of a type is found first.
+		// Copies a GameObject's name and position.
 		public static GameObject Instantiate (GameObject original) {
 			GameObject copy = new GameObject (original.name + "(Clone)");
 			copy.transform.position = original.transform.position;
 			return copy;
 		}
 
+		// The newest live object of the type.
 		public static T FindObjectOfType<T> () where T : Object {
 			return (T)live.FindLast (o => o is T);
 		}
