@@ -31,7 +31,7 @@ public class PlayerSpawnPoint : MonoBehaviour {
 	}
 
 	private void loadPlayer(GameObject playerPrefab) {
-		GameObject player = (GameObject)Instantiate(playerPrefab);
+		GameObject player = Instantiate(playerPrefab);
 		// Only position comes from this spawn point; rotation stays as the prefab's.
 		player.transform.position = transform.position;
 	}
