@@ -1,13 +1,5 @@
 using UnityEngine;
 
-
-
-
-
-
-
-
-
 public class PlayerSpawnPoint : MonoBehaviour {
 
 	// Add your default player prefab here.
